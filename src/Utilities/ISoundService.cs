@@ -1,0 +1,7 @@
+namespace TimeYourBites.Utilities
+{
+    public interface ISoundService
+    {
+        void PlaySound();
+    }
+}
