@@ -9,7 +9,5 @@ namespace TimeYourBites.Utilities
             propertyChanged: (bar, _, progress) => ((ProgressBar)bar).ProgressTo((double)progress, 500, Easing.Linear));
 
         public static double GetAnimatedProgress(BindableObject view) => (double)view.GetValue(AnimatedProgressProperty);
-
-        public static void SetAnimatedProgress(BindableObject view, double value) => view.SetValue(AnimatedProgressProperty, value);
     }
 }

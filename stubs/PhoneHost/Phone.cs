@@ -32,19 +32,15 @@ public static class Phone
     {
         SetUp();
         App app;
-        lock (UiLock)
-        {
-            app = new App();
-            app.SendStart();
-            Show(app);
-        }
-        string line;
-        while ((line = Console.ReadLine()?.Trim()) != null && line != "quit")
+        lock (UiLock) (app = new App()).SendStart();
+        var line = "";
+        do
             lock (UiLock)
             {
                 Run(app, line.Split(' ', 2));
                 Show(app);
             }
+        while ((line = Console.ReadLine()?.Trim()) != null && line != "quit");
     }
 
     static void Run(App app, string[] command)
@@ -55,8 +51,8 @@ public static class Phone
         else if (command[0] == "back") master.SendBackButtonPressed();
         else if (command[0] == "sleep") app.SendSleep();
         else if (command[0] == "resume") app.SendResume();
-        else if (command[0] == "tab" && Front(master) is TabbedPage tabs && int.TryParse(value, out var tab) && tab > 0 && tab <= tabs.Children.Count)
-            tabs.CurrentPage = tabs.Children[tab - 1];
+        else if (command[0] == "tab" && Front(master) is TabbedPage tabs && int.TryParse(value, out var tab) && tabs.Children.ElementAtOrDefault(tab - 1) is Page chosen)
+            tabs.CurrentPage = chosen;
         else if (int.TryParse(command[0], out var n) && n > 0 && n <= Controls.Count)
             switch (Controls[n - 1])
             {

@@ -31,7 +31,7 @@ namespace Prism.Mvvm
             return true;
         }
 
-        protected void RaisePropertyChanged([CallerMemberName] string propertyName = null) =>
+        protected void RaisePropertyChanged(string propertyName) =>
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
     }
 
@@ -44,7 +44,6 @@ namespace Prism.Mvvm
             });
 
         public static bool GetAutowireViewModel(BindableObject view) => (bool)view.GetValue(AutowireViewModelProperty);
-        public static void SetAutowireViewModel(BindableObject view, bool value) => view.SetValue(AutowireViewModelProperty, value);
 
         internal static void Bind(Page page, Type viewModel) => page.BindingContext = viewModel == null ? null
             : viewModel.GetConstructors()[0].GetParameters().Length == 0 ? Activator.CreateInstance(viewModel)

@@ -22,15 +22,20 @@ public class AppTests : ISoundService
         Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()));
         Phone.SetUp();
         DependencyService.RegisterSingleton<ISoundService>(new AppTests());
+        Start();
     }
 
     static MasterDetailPage menu;
+
+    static void Start()
+    {
+        lock (Phone.UiLock) menu = (MasterDetailPage)new App().MainPage;
+    }
 
     static T Go<T>(string button)
     {
         lock (Phone.UiLock)
         {
-            menu = (MasterDetailPage)new App().MainPage;
             if (button == null) menu.SendBackButtonPressed();
             else ((StackLayout)((ContentPage)menu.Master).Content).Children.OfType<Button>().Single(b => b.Text == button).SendClicked();
             return (T)((NavigationPage)menu.Detail).CurrentPage.BindingContext;
@@ -67,6 +72,10 @@ public class AppTests : ISoundService
         Run(timer.StartTimerCommand);
         Thread.Sleep(3000);
         Assert.Equal((2, 0, meals + 1), (sounds, timer.CurrentBites, App.Database.GetBitesHistory().Count));
+        Run(timer.StartTimerCommand);
+        Thread.Sleep(1700);
+        Go<AboutPageViewModel>("About");
+        Assert.Equal((3, meals + 2), (sounds, App.Database.GetBitesHistory().Count));
     }
 
     [Fact]
@@ -95,6 +104,7 @@ public class AppTests : ISoundService
         settings.NumBites = 12;
         var timer = Go<MainPageViewModel>("Home");
         Assert.Equal((TimeSpan.FromSeconds(45), 12), (timer.BiteIntervalTS, timer.NumBites));
+        Start();
         Assert.Equal(45, Go<SettingsPageViewModel>("Settings").BiteInterval);
     }
 
