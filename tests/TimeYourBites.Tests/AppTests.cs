@@ -19,7 +19,7 @@ public class AppTests : ISoundService
 
     static AppTests()
     {
-        Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()));
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", Directory.CreateTempSubdirectory().FullName);
         Phone.SetUp();
         DependencyService.RegisterSingleton<ISoundService>(new AppTests());
         Start();
@@ -68,12 +68,11 @@ public class AppTests : ISoundService
     {
         var timer = Timer(1);
         var meals = App.Database.GetBitesHistory().Count;
-        sounds = 0;
         Run(timer.StartTimerCommand);
-        Thread.Sleep(3000);
+        SpinWait.SpinUntil(() => sounds == 2 && timer.CurrentBites == 0, 5000);
         Assert.Equal((2, 0, meals + 1), (sounds, timer.CurrentBites, App.Database.GetBitesHistory().Count));
         Run(timer.StartTimerCommand);
-        Thread.Sleep(1700);
+        SpinWait.SpinUntil(() => timer.CurrentBites > 0, 5000);
         Go<AboutPageViewModel>("About");
         Assert.Equal((3, meals + 2), (sounds, App.Database.GetBitesHistory().Count));
     }
@@ -84,7 +83,8 @@ public class AppTests : ISoundService
         var timer = Timer(100);
         var meals = App.Database.GetBitesHistory().Count;
         Run(timer.StopTimerCommand, timer.StartTimerCommand, timer.PauseTimerCommand, timer.StartTimerCommand);
-        Thread.Sleep(1800);
+        SpinWait.SpinUntil(() => timer.CurrentTime > TimeSpan.Zero, 5000);
+        Thread.Sleep(300);
         Run(timer.PauseTimerCommand);
         Thread.Sleep(1500);
         Assert.Equal(TimeSpan.FromSeconds(1), timer.CurrentTime);
